@@ -109,7 +109,7 @@ public class LoadAssetBundles : MonoBehaviour {
 	
 	IEnumerator NetworkIdleTooLongCheck() {
 		yield return new WaitForSeconds( networkIdleTimeout );
-		StopCoroutine( "RetrieveBundle" );
+		StopAllCoroutines();	// RetrieveBundle is started by its IEnumerator, which a name can't stop
 		ShowErrorMessage();
 	}
 	
