@@ -117,7 +117,7 @@ public static class Program {
 	}
 	
 	static void Call( VoiceManager voice, string[] words ) {
-		foreach ( MethodInfo method in typeof(VoiceManager).GetMethods() ) {
+		foreach ( MethodInfo method in typeof(VoiceManager).GetMethods( BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly ) ) {
 			ParameterInfo[] parameters = method.GetParameters();
 			if ( method.Name == words[0] && parameters.Length == words.Length - 1 ) {
 				object[] values = new object[parameters.Length];

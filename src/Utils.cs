@@ -9,7 +9,7 @@ public static class Utils {
 	
 	// The bundles on the asset server and their sizes in bytes.
 	public static string[] assetBundleNames = { "vfx" };
-	public static long[] assetBundleSizes = { 1740 };
+	public static long[] assetBundleSizes = { 1853 };
 	
 	public static bool IsNetworkGame {
 		get { return EPP.GetInt( Cnst.NETWORK_COOP, Cnst.FALSE ) == Cnst.TRUE; }
