@@ -38,7 +38,7 @@ namespace UnityEngine {
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent( typeof(T) ); }
 
-		public Component AddComponent( Type type ) {
+		internal Component AddComponent( Type type ) {
 			foreach ( RequireComponent required in type.GetCustomAttributes( typeof(RequireComponent), true ) ) {
 				if ( !GetComponent( required.type ) ) AddComponent( required.type );
 			}
@@ -51,7 +51,7 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() where T : Component { return (T)GetComponent( typeof(T) ); }
 
-		public Component GetComponent( Type type ) { return components.Find( type.IsInstanceOfType ); }
+		internal Component GetComponent( Type type ) { return components.Find( type.IsInstanceOfType ); }
 	}
 
 	public class Component : Object {
