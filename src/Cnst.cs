@@ -130,7 +130,7 @@ readonly public static string[] LEVEL_NAMES = {"1. Guerrilla Bootcamp", "2. Brea
 	public const string P2_WEAPON_PURCHASED = "PPW_Weapon_P2";
 
 	public const string P2_TOTAL_SCORE = "PP_TotalScore_P2";
-	public const string P2_TEMP_TOTAL_SCORE = "PPT_TotalScore";
+	public const string P2_TEMP_TOTAL_SCORE = "PPT_TotalScore_P2";
 	public const string P2_TEMP_WEAPON_A = "PPT_WeaponA_P2";
 	public const string P2_TEMP_WEAPON_B = "PPT_WeaponB_P2";
 	public const string P2_TEMP_WEAPON_C = "PPT_WeaponC_P2";

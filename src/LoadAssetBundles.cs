@@ -49,6 +49,7 @@ public class LoadAssetBundles : MonoBehaviour {
 	IEnumerator TryToDownloadAssets() {
 		
 		totalAssetBundlesToDownload = Utils.CheckNumberOfBundlesToDownload();
+		totalDownloadProgress = 0;
 		
 		yield return new WaitForSeconds( 0.3f );
 		

@@ -193,7 +193,7 @@ public class VoiceManager : MonoBehaviour
 
     /// <summary>
     /// Loads only when the bundle file exists and the shared Utils.assetBundleVfx is still null. A
-    /// bundle loaded earlier is reused rather than loaded twice.
+    /// bundle loaded earlier is reused rather than loaded twice, and the clear clips are kept from it.
     /// </summary>
     private void LoadVfxFromAssetBundle(){
         // check for patch
@@ -207,6 +207,10 @@ public class VoiceManager : MonoBehaviour
                 "LoadLocalBundle",
                 "file://" + Application.persistentDataPath + "/vfx.assetbundle"
             );
+        }
+        else if (loadLevelClearSounds){
+            soundVfx_levelClear = LoadAudioClip("vfx_did_i_just_save_the_day");
+            soundVfx_areaClear = LoadAudioClip("vfx_clear");
         }
     }
 
@@ -542,8 +546,8 @@ public class VoiceManager : MonoBehaviour
 
     public void PlayAreaClear()
     {
-        // Gated like a fixed line, not a random one. The clip must have been loaded by
-        // LoadLocalBundle with loadLevelClearSounds set, or nothing plays.
+        // Gated like a fixed line, not a random one. The clip must have been kept from the bundle
+        // at Start with loadLevelClearSounds set, or nothing plays.
         if (!vfxPlayingFixed && VfxOn &&  playVfx && soundVfx_areaClear != null)
         {
             Utils.PlaySoundClip(audio, soundVfx_areaClear);
@@ -619,7 +623,7 @@ public class VoiceManager : MonoBehaviour
 
     /// <summary>
     /// Drops every cached clip reference, including area clear and level clear. Only
-    /// LoadLocalBundle sets those two, so they stay silent afterward until it runs again.
+    /// Start keeps those two, so they stay silent afterward.
     /// </summary>
     public void ClearNulls()
     {

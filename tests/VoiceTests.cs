@@ -55,6 +55,10 @@ public class VoiceTests : SceneTest {
 		Assert.Equal( "vfx_clear", Played( voice.PlayAreaClear ) );
 		
 		Host.Reset();
+		Started();
+		Assert.Equal( "vfx_did_i_just_save_the_day", Played( voice.PlayLevelClear ) );
+		
+		Host.Reset();
 		Utils.assetBundleVfx = null;
 		voice = Program.BuildVoiceManager( new string[0] );
 		voice.loadLevelClearSounds = false;
