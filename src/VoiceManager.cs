@@ -166,21 +166,21 @@ public class VoiceManager : MonoBehaviour
     void Start () {
         if ( AManager.instance.SplitScreen || Utils.IsNetworkGame){
             if ( AManager.instance.SurvivalMode){
-                if (EPP.GetInt("PPS_Character", 0) != 0 && EPP.GetInt("PPS_Character_P2", 0) != 0){
+                if (EPP.GetInt(Cnst.SURVIVAL_CHARACTER, 0) != 0 && EPP.GetInt(Cnst.P2_SURVIVAL_CHARACTER, 0) != 0){
                     playVfx = false;
                 }
             } else {
-                if (EPP.GetInt("PP_Character", 0) != 0 && EPP.GetInt("PP_Character_P2", 0) != 0){
+                if (EPP.GetInt(Cnst.CHARACTER, 0) != 0 && EPP.GetInt(Cnst.P2_CHARACTER, 0) != 0){
                     playVfx = false;
                 }
             }
         } else {
             if ( AManager.instance.SurvivalMode){
-                if (EPP.GetInt("PPS_Character", 0) != 0){
+                if (EPP.GetInt(Cnst.SURVIVAL_CHARACTER, 0) != 0){
                     playVfx = false;
                 }
             } else {
-                if (EPP.GetInt("PP_Character", 0) != 0){
+                if (EPP.GetInt(Cnst.CHARACTER, 0) != 0){
                     playVfx = false;
                 }
             }
