@@ -158,29 +158,28 @@ public class VoiceManager : MonoBehaviour
         "vfx_oh_no_2"};
 
     /// <summary>
-    /// Voice is turned off when the stored character preference is nonzero. In split-screen or
-    /// network games it is turned off only when both players' preferences are nonzero, so one
-    /// player on character 0 keeps it on. Survival mode reads the PPS_ keys and other modes read
-    /// the PP_ keys.
+    /// Voice is turned off when the stored character is not Bob. In split-screen or network games
+    /// it is turned off only when neither player chose Bob, so one player on Bob keeps it on.
+    /// Survival mode reads the PPS_ keys and other modes read the PP_ keys.
     /// </summary>
     void Start () {
         if ( AManager.instance.SplitScreen || Utils.IsNetworkGame){
             if ( AManager.instance.SurvivalMode){
-                if (EPP.GetInt(Cnst.SURVIVAL_CHARACTER, 0) != 0 && EPP.GetInt(Cnst.P2_SURVIVAL_CHARACTER, 0) != 0){
+                if (EPP.GetInt(Cnst.SURVIVAL_CHARACTER, Cnst.CHARACTER_BOB) != Cnst.CHARACTER_BOB && EPP.GetInt(Cnst.P2_SURVIVAL_CHARACTER, Cnst.CHARACTER_BOB) != Cnst.CHARACTER_BOB){
                     playVfx = false;
                 }
             } else {
-                if (EPP.GetInt(Cnst.CHARACTER, 0) != 0 && EPP.GetInt(Cnst.P2_CHARACTER, 0) != 0){
+                if (EPP.GetInt(Cnst.CHARACTER, Cnst.CHARACTER_BOB) != Cnst.CHARACTER_BOB && EPP.GetInt(Cnst.P2_CHARACTER, Cnst.CHARACTER_BOB) != Cnst.CHARACTER_BOB){
                     playVfx = false;
                 }
             }
         } else {
             if ( AManager.instance.SurvivalMode){
-                if (EPP.GetInt(Cnst.SURVIVAL_CHARACTER, 0) != 0){
+                if (EPP.GetInt(Cnst.SURVIVAL_CHARACTER, Cnst.CHARACTER_BOB) != Cnst.CHARACTER_BOB){
                     playVfx = false;
                 }
             } else {
-                if (EPP.GetInt(Cnst.CHARACTER, 0) != 0){
+                if (EPP.GetInt(Cnst.CHARACTER, Cnst.CHARACTER_BOB) != Cnst.CHARACTER_BOB){
                     playVfx = false;
                 }
             }
@@ -234,8 +233,8 @@ public class VoiceManager : MonoBehaviour
 
     public void PlayFixedAction(VfxFixedEvents vfxFixedEvent, int characterType)
     {
-        // Only character type 0 has fixed lines; other types are ignored.
-        if ( characterType == 0){
+        // Only Bob has fixed lines; other characters are ignored.
+        if ( characterType == Cnst.CHARACTER_BOB){
             PlayFixedAction(vfxFixedEvent);
         }
     }
@@ -431,8 +430,8 @@ public class VoiceManager : MonoBehaviour
 
     public void PlayRandomHurt(int characterType)
     {
-        // Only character type 0 has hurt lines.
-        if (characterType != 0){
+        // Only Bob has hurt lines.
+        if (characterType != Cnst.CHARACTER_BOB){
             return;
         }
         if (!vfxPlaying && VfxOn && playVfx)
@@ -452,7 +451,7 @@ public class VoiceManager : MonoBehaviour
 
     public void PlayRandomMG(int characterType)
     {
-        if (characterType != 0){
+        if (characterType != Cnst.CHARACTER_BOB){
             return;
         }
         if (!vfxPlaying && VfxOn && playVfx)
@@ -472,7 +471,7 @@ public class VoiceManager : MonoBehaviour
 
     public void PlayRandomFT(int characterType)
     {
-        if (characterType != 0){
+        if (characterType != Cnst.CHARACTER_BOB){
             return;
         }
         if (!vfxPlaying && VfxOn && playVfx)
@@ -600,8 +599,8 @@ public class VoiceManager : MonoBehaviour
 
     public void PlayRandomDeath(int characterType)
     {
-        // Only character type 0 has death lines.
-        if (characterType != 0){
+        // Only Bob has death lines.
+        if (characterType != Cnst.CHARACTER_BOB){
             return;
         }
         if (!vfxPlaying && VfxOn && playVfx)
